@@ -1,0 +1,7 @@
+namespace Framework.Model.ControllerInterface
+{
+    /// <summary>
+    /// The service is stopping
+    /// </summary>
+    public delegate void OnServiceStopEventHandler();
+}
