@@ -163,7 +163,7 @@ namespace Framework.Presenter
                         {
                             switch (update)
                             {
-                                case UpdateObject.UpdateMenuProperty:
+                                case UpdateObject.Ready:
                                     {
                                         ISlideMenu smenu = sender as ISlideMenu;
                                         if (smenu != null)
@@ -201,7 +201,7 @@ namespace Framework.Presenter
         {
             switch (item)
             {
-                case AppBar.AppBar.ContextMenuItemEnum.eAPDoc:
+                case AppBar.AppBar.ContextMenuItemEnum.OnlineSupport:
                     LaunchOnlineSupport();
                     break;
                 case AppBar.AppBar.ContextMenuItemEnum.About:
@@ -357,7 +357,7 @@ namespace Framework.Presenter
             CloseHelpFile();
             switch (appBarView.AlririoMachineType)
             {
-                case ComputerType.Normal: //Non-Alririo machine
+                case ComputerType.COMMERCIAL: //the machine with the show tab
                 if (appBarView.showTab.Location.X == (SystemInformation.PrimaryMonitorSize.Width - appBarView.showTab.Size.Width) / 2)
                     {
                         Library.ETFRegistryConfig.HKCU.eTabPosX = -1;

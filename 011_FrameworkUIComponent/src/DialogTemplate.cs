@@ -108,6 +108,18 @@ namespace Framework.UIComponent
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && Modal && Visible && IsHandleCreated)
+            {
+                // Disposed from its own button while ShowDialog runs: end the dialog as a close
+                // does, and dispose once ShowDialog has returned and given the other windows
+                // back their input (destroyed inside its loop, Mono leaves them disabled)
+                if (DialogResult == DialogResult.None)
+                {
+                    DialogResult = DialogResult.Cancel;
+                }
+                BeginInvoke(new MethodInvoker(Dispose));
+                return;
+            }
             if (disposing)
             {
                 RaiseDialogClosed();

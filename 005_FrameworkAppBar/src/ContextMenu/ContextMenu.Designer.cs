@@ -50,7 +50,7 @@ namespace Framework.AppBar.ContextMenu
             {
                 if (line == null)
                 {
-                    if (AppBar.Skin == UIComponent.Common.SkinEnum.CommercialSkin)
+                    if (AppBar.Skin == UIComponent.Common.SkinEnum.Commercial)
                     {
                         line = UIComponent.Utility.Drawing.preRender(ContextMenuRes.Commercial_DropDownBg_Line);
                     }
@@ -72,7 +72,7 @@ namespace Framework.AppBar.ContextMenu
                     borderBitmaps = new Bitmap[(int)BorderSections.Length];
                     if (borderBitmaps != null)
                     {
-                        if (AppBar.Skin == UIComponent.Common.SkinEnum.CommercialSkin)
+                        if (AppBar.Skin == UIComponent.Common.SkinEnum.Commercial)
                         {
                             borderBitmaps[(int)BorderSections.LT] = UIComponent.Utility.Drawing.preRender(ContextMenuRes.Commercial_DropDownBg_LT);
                             borderBitmaps[(int)BorderSections.TM] = UIComponent.Utility.Drawing.preRender(ContextMenuRes.Commercial_DropDownBg_MT);
@@ -164,6 +164,8 @@ namespace Framework.AppBar.ContextMenu
             public ContextMenuStripRenderer(ContextMenu contexmenu)
             {
                 this.contextMenu = contexmenu;
+                // The strip this renderer draws; Initialize sets it again where WinForms calls it (Mono's does not)
+                this.toolStrip = contexmenu;
             }
 
             #endregion Ctors

@@ -82,7 +82,7 @@ namespace Framework.AppBar.ShowTab
 			{
 				if(Win32Lib.DwmIsCompositionEnabled())
 				{
-					if(Common.SkinStyle == Common.SkinEnum.Black)
+					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
 						this.normalImage = (Image)ShowTabRes.E_Button_N;
 						this.hoveredImage = (Image)ShowTabRes.E_Button_H;
@@ -100,7 +100,7 @@ namespace Framework.AppBar.ShowTab
 				}
 				else
 				{
-					if(Common.SkinStyle == Common.SkinEnum.Black)
+					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
 						this.normalImage = (Image)ShowTabRes.E_Button_NoTransparency_N;
 						this.hoveredImage = (Image)ShowTabRes.E_Button_NoTransparency_H;
@@ -121,7 +121,7 @@ namespace Framework.AppBar.ShowTab
 			{
 				if(Win32Lib.DwmIsCompositionEnabled())
 				{
-					if(Common.SkinStyle == Common.SkinEnum.Black)
+					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
 						this.normalImage = (Image)ShowTabRes.E_Button_N_120;
 						this.hoveredImage = (Image)ShowTabRes.E_Button_H_120;
@@ -139,7 +139,7 @@ namespace Framework.AppBar.ShowTab
 				}
 				else
 				{
-					if(Common.SkinStyle == Common.SkinEnum.Black)
+					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
 						this.normalImage = (Image)ShowTabRes.E_Button_NoTransparency_N_120;
 						this.hoveredImage = (Image)ShowTabRes.E_Button_NoTransparency_H_120;
@@ -168,7 +168,7 @@ namespace Framework.AppBar.ShowTab
 		{
 			if(!disposeeTabOnly)
 			{
-				if(appBar.AlririoMachineType== ComputerType.Alririo)
+				if(appBar.AlririoMachineType== ComputerType.COMMERCIAL)
 				{
 					if(Location.X == (SystemInformation.PrimaryMonitorSize.Width-Size.Width)/2)
 					{
@@ -213,7 +213,7 @@ namespace Framework.AppBar.ShowTab
 			{
 				Location = new Point(showTabXPos, Location.Y);
 			}
-			if(appBar.AlririoMachineType == ComputerType.Alririo)
+			if(appBar.AlririoMachineType == ComputerType.COMMERCIAL)
 			{
 				appBar.CalculateAppBarPosition();
 			}
@@ -334,7 +334,7 @@ namespace Framework.AppBar.ShowTab
 				{
 					this.doDrag = false;
 				}
-				if(appBar.AlririoMachineType== Framework.Library.Enum.ComputerType.Alririo)
+				if(appBar.AlririoMachineType== Framework.Library.Enum.ComputerType.COMMERCIAL)
 				{
 					appBar.CalculateAppBarPosition();
 				}
