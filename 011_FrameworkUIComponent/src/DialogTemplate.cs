@@ -110,13 +110,14 @@ namespace Framework.UIComponent
         {
             if (disposing && Modal && Visible && IsHandleCreated)
             {
-                // Disposed from its own button while ShowDialog runs: end the dialog as a close
-                // does, and dispose once ShowDialog has returned and given the other windows
-                // back their input (destroyed inside its loop, Mono leaves them disabled)
+                // Disposed from its own button while ShowDialog runs: hiding ends the dialog as a
+                // close does; it is disposed once ShowDialog has returned and given the other
+                // windows back their input (destroyed inside its loop, Mono leaves them disabled)
                 if (DialogResult == DialogResult.None)
                 {
                     DialogResult = DialogResult.Cancel;
                 }
+                Hide();
                 BeginInvoke(new MethodInvoker(Dispose));
                 return;
             }
