@@ -62,7 +62,13 @@ namespace Framework.UIComponent
         public bool SetTransparency
         {
             get { return BackColor == Color.Transparent; }
-            set { BackColor = value ? Color.Transparent : SystemColors.Control; }
+            set
+            {
+                if (value)
+                {
+                    BackColor = Color.Transparent;
+                }
+            }
         }
 
         /// <summary>The image of the button's state; the normal image where that state has none</summary>
