@@ -13,7 +13,8 @@ namespace Framework.Library
         /// <summary>The framework key, under HKLM and under HKCU</summary>
         public const string FrameworkKey = @"Software\Alririo\Empowering Technology 3.0\Framework";
 
-        private static object GetValue(RegistryKey root, string name)
+        /// <summary>A value under the framework key of the root; null when absent</summary>
+        internal static object GetValue(RegistryKey root, string name)
         {
             using (RegistryKey key = root.OpenSubKey(FrameworkKey, false))
             {

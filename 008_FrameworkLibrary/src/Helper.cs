@@ -18,20 +18,12 @@ namespace Framework.Library
         /// <summary>Held for the life of the process once its single instance check passed</summary>
         private static Mutex singleInstanceMutex = null;
 
-        private static object FrameworkValue(string name)
-        {
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ETFRegistryConfig.FrameworkKey, false))
-            {
-                return (key == null) ? null : key.GetValue(name, null);
-            }
-        }
-
         /// <summary>
         /// The folder of the Notification Center: the framework's BaseFolder
         /// </summary>
         public static string NotificationLoc
         {
-            get { return Convert.ToString(FrameworkValue("BaseFolder")); }
+            get { return Convert.ToString(ETFRegistryConfig.GetValue(Registry.LocalMachine, "BaseFolder")); }
         }
 
         /// <summary>
@@ -41,7 +33,7 @@ namespace Framework.Library
         {
             get
             {
-                object value = FrameworkValue("AppearanceChange");
+                object value = ETFRegistryConfig.GetValue(Registry.LocalMachine, "AppearanceChange");
                 return (value == null) ? 0u : Convert.ToUInt32(value);
             }
         }
