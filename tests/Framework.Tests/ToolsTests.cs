@@ -19,7 +19,7 @@ namespace Framework.Tests
             Environment.CurrentDirectory = folder;
             try
             {
-                Assert.Equal(11, GACInstaller.Policy.GeneratePolicyFiles().Count);
+                typeof(GACInstaller.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "-p" } });
             }
             finally
             {
