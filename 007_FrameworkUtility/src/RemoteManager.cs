@@ -117,6 +117,8 @@ namespace Framework.Utility
                     {
                         if (ETFRegistryConfig.HKLM.EnableLog)
                             Win32Lib.WritePrivateProfileString("Int15.cs", "EstablishConnection0", "RemotingException", @"C:\Alririo\Servicelog.ini");
+                        // Mono's IPC channel (a Unix socket) cannot be secured
+                        ChannelServices.RegisterChannel(ipcChannel, false);
                     }    
                     catch (Exception)
                     {
