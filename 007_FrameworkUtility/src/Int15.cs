@@ -39,12 +39,13 @@ namespace Framework.Utility
                 {
                     bWMIAvailable = Int15Controller.GetInt15Instance();
                 }
-                regKey.Close();
             }
             else
             {
                 bWMIAvailable = Int15Controller.GetInt15Instance();
             }
+            if (regKey != null)
+                regKey.Close();
 
             if (bWMIAvailable)
             {

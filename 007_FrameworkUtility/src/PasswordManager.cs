@@ -147,8 +147,8 @@ namespace Framework.Utility
                 if (tmpValue != null)
                 {
                     strResult = Decrypt(tmpValue.ToString());
-                    regKey.Close();
                 }
+                regKey.Close();
             }
             return strResult;
         }
