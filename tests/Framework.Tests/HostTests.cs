@@ -1,21 +1,17 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
 using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
 using Framework.Host;
-using Framework.Library.Enum;
-using Framework.Model.ControllerInterface;
 using Framework.PluginInterface;
 using Framework.Service;
 using Framework.Tests.Plugins;
 using Framework.UIComponent;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Framework.Tests
@@ -62,43 +58,45 @@ namespace Framework.Tests
             Assert.Equal(7, updated[0].ID);
         }
 
-        private static IConfigCtrl connectedConfig = null;
-
-        private static IConfigCtrl ConfigObj()
+        private static bool LockFileNames(int processId)
         {
-            if (connectedConfig == null)
+            try
             {
-                IDictionary props = new Hashtable();
-                props["portName"] = Guid.NewGuid().ToString();
-                ChannelServices.RegisterChannel(new IpcChannel(props, new BinaryClientFormatterSinkProvider(), null), false);
-                connectedConfig = (IConfigCtrl)Activator.GetObject(typeof(IConfigCtrl), "ipc://EmpoweringTechnology/ConfigObj");
+                return System.IO.File.ReadAllText("/tmp/ETService.exe.lock").Trim() == processId.ToString();
             }
-            return connectedConfig;
+            catch (System.IO.IOException)
+            {
+                return false;
+            }
         }
 
         [Fact]
-        public void ETServiceRunsUnderMonoServiceAndAnswersOverIPC()
+        public void AnEAPReachesETServiceUnderMonoServiceByItself()
         {
-            TestRegistry.ClearRegistrations();
-            string folder = TestRegistry.TempFolder();
-            ProcessStartInfo start = new ProcessStartInfo("mono-service", "--no-daemon -l:" + folder + "/ETService.lock " + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ETService.exe"));
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            using (RegistryKey key = TestRegistry.NewFrameworkKey(Registry.LocalMachine))
+            {
+                key.SetValue("BaseFolder", bin); // where the service starts the Notification Center
+            }
+            // As the README starts it, with mono-service's default lock file, which a service that
+            // died leaves behind, and then mono-service starts nothing
+            System.IO.File.Delete("/tmp/ETService.exe.lock");
+            ProcessStartInfo start = new ProcessStartInfo("mono-service", "--no-daemon ETService.exe");
+            start.WorkingDirectory = bin;
             start.UseShellExecute = false;
             Process service = Process.Start(start);
             try
             {
-                bool answered = false;
-                for (int attempt = 0; attempt < 50 && !answered; attempt++)
+                // until mono-service has written the service's process id into its lock file
+                for (int wait = 0; wait < 50 && !LockFileNames(service.Id); wait++)
                 {
-                    try
-                    {
-                        answered = !ConfigObj().Exist("TestServiceEAP", SettingScope.UserSetting, "Anything");
-                    }
-                    catch (Exception)
-                    {
-                        Thread.Sleep(200);
-                    }
+                    Thread.Sleep(200);
                 }
-                Assert.True(answered);
+                AppDomain domain = AppDomain.CreateDomain("eAP", null, AppDomain.CurrentDomain.SetupInformation);
+                EAPDomain eap = (EAPDomain)domain.CreateInstanceAndUnwrap(typeof(EAPDomain).Assembly.FullName, typeof(EAPDomain).FullName);
+                Assert.True(eap.WritesAndFindsAGlobalSetting());
+                Assert.True(eap.ChecksThePasswordItCreates());
+                Assert.Equal("Battery low", eap.HearsANotification());
             }
             finally
             {
