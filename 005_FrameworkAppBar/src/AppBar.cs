@@ -572,7 +572,7 @@ namespace Framework.AppBar
             // Then register again in order to give us the opportunity to change positions.
             SHAppBarMessage(ABMsg.ABM_REMOVE);
             barRegistered = false;
-            SHAppBarMessage(ABMsg.ABM_NEW);
+            barRegistered = SHAppBarMessage(ABMsg.ABM_NEW) != 0;
 
             ApplyUIResources();
 
@@ -836,6 +836,8 @@ namespace Framework.AppBar
         /// <param name="e">EventArgs</param>
         private void AppBar_Load(object sender, EventArgs e)
         {
+            // Registering places the bar by its background image's height
+            ApplyUIResources();
             RegisterAppBar();
 
             if (AutoOppositeToTaskBar == true)
@@ -919,7 +921,8 @@ namespace Framework.AppBar
             switch (e.Button)
             {
                 case MouseButtons.Right:
-                    this.contextMenuStrip.Show(this, new Point(e.X, e.Y));
+                    // e is relative to the control clicked: the bar or its logo
+                    this.contextMenuStrip.Show((Control)sender, new Point(e.X, e.Y));
 
                     if (currentDisplayedSlideMenu != null)
                     {

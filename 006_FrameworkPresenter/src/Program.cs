@@ -25,8 +25,6 @@ namespace Framework.Presenter
 
             AppBar.AppBar appBar = new AppBar.AppBar();
             appBar.AlririoMachineType = commercial ? ComputerType.COMMERCIAL : ComputerType.CONSUMER;
-            // The bar's Load places it by its background image's height
-            appBar.ApplyUIResources();
 
             Presenter presenter = new Presenter(appBar);
             presenter.AttachApps();
