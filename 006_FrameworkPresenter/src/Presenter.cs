@@ -231,14 +231,15 @@ namespace Framework.Presenter
                 process.Start();
             }
             catch { }
-            
+            process.Dispose();
         }
 
         private void LaunchOnlineSupport()
         {
             try
             {
-                LaunchProcess(Helper.GetDefaultBrowser(), Framework.Library.ETFRegistryConfig.HKLM.SupportURL);
+                // Started here, not by LaunchProcess, which drops the error that the fallback below waits for
+                using (Process.Start(Helper.GetDefaultBrowser(), Framework.Library.ETFRegistryConfig.HKLM.SupportURL)) { }
             }
             catch (Exception e)
             {
