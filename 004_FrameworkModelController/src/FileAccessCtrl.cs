@@ -52,7 +52,8 @@ namespace Framework.Model.Controller
             string sDr = GetAvailableDrLetter ();
             string sMntHid = sDr + "\\aimdrs.dat";
 
-            MountHiddenPartition(sDr);
+            if (!MountHiddenPartition(sDr))
+                return false;
 
             if (File.Exists(sMntHid))
             {

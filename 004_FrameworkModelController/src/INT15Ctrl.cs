@@ -52,7 +52,12 @@ namespace Framework.Model.Controller
                 {
                     try
                     {
-                        onOBRPushedhandler.BeginInvoke(null, null);
+                        // A client that is gone, or whose handler throws, fails only at EndInvoke
+                        onOBRPushedhandler.BeginInvoke(delegate(IAsyncResult result)
+                        {
+                            try { onOBRPushedhandler.EndInvoke(result); }
+                            catch { OnOBRPushed -= onOBRPushedhandler; }
+                        }, null);
                     }
                     catch
                     {
@@ -94,12 +99,14 @@ namespace Framework.Model.Controller
                                 tempInstance = o1;
                                 rkFrameworkConfig.SetValue("ForceInt15", "0");
                                 rkFrameworkConfig.Close();
+                                searcher.Dispose();
                                 return true;
                             }
                         }
                     }
                 }
                 searcher.Dispose();
+                rkFrameworkConfig.Close();
                 rkFrameworkConfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Alririo\\Empowering Technology 3.0\\Framework", true);
                 rkFrameworkConfig.SetValue("ForceInt15", "1");
                 rkFrameworkConfig.Close();
@@ -107,6 +114,7 @@ namespace Framework.Model.Controller
             }
             catch
             {
+                rkFrameworkConfig.Close();
                 rkFrameworkConfig = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Alririo\\Empowering Technology 3.0\\Framework", true);
                 rkFrameworkConfig.SetValue("ForceInt15", "1");
                 rkFrameworkConfig.Close();

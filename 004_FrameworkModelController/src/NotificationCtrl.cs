@@ -94,7 +94,12 @@ namespace Framework.Model.Controller
                 {
                     try
                     {
-                        onServiceStophandler.BeginInvoke(null,null);
+                        // A client that is gone, or whose handler throws, fails only at EndInvoke
+                        onServiceStophandler.BeginInvoke(delegate(IAsyncResult result)
+                        {
+                            try { onServiceStophandler.EndInvoke(result); }
+                            catch { OnServiceStop -= onServiceStophandler; }
+                        }, null);
                     }
                     catch
                     {
@@ -166,6 +171,8 @@ namespace Framework.Model.Controller
                     maxTry--;
                 }
             } while ((ntfyMutex == null) && (maxTry > 0));
+            if (ntfyMutex != null)
+                ntfyMutex.Close();
         }
 
         private void storeNotification(string message, string path, string action, NotifySeverity severity)
@@ -200,7 +207,8 @@ namespace Framework.Model.Controller
 
         private void dispatchNotification()
         {
-            while (enableDispatch)
+            // A dispatcher that ServiceStop let go ends here, though a new one has been started since
+            while (enableDispatch && dispatcher == Thread.CurrentThread)
             {
                 dispatchMutex.WaitOne();
                 lock (notificationQueueLock)
@@ -227,7 +235,12 @@ namespace Framework.Model.Controller
                 {
                     try
                     {
-                        onNotifyArrivedhandler.BeginInvoke(this, Id, message, iconPath, fileName, workingDirectory, arguments, severity, null, null);
+                        // A client that is gone, or whose handler throws, fails only at EndInvoke
+                        onNotifyArrivedhandler.BeginInvoke(this, Id, message, iconPath, fileName, workingDirectory, arguments, severity, delegate(IAsyncResult result)
+                        {
+                            try { onNotifyArrivedhandler.EndInvoke(result); }
+                            catch { OnNotifyArrivedEvent -= onNotifyArrivedhandler; }
+                        }, null);
                     }
                     catch
                     {

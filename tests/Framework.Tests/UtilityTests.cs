@@ -180,6 +180,22 @@ namespace Framework.Tests
                 Assert.True(arrived.WaitOne(5000));
                 Assert.Equal(new object[] { 0u, "Battery low", "battery.ico", "eAP.exe", "/opt/eap", "-show", 1 }, received);
 
+                // A subscriber that fails, as a client that is gone does, is dropped after its first failure
+                int failures = 0;
+                NotificationCtrlSingleton.notificationControl.OnNotifyArrivedEvent += delegate
+                {
+                    Interlocked.Increment(ref failures);
+                    throw new InvalidOperationException("the client is gone");
+                };
+                for (int round = 0; round < 2; round++)
+                {
+                    arrived.Reset();
+                    notification.SetNotification("Battery low", "battery.ico", click, NotifySeverity.Warning);
+                    Assert.True(arrived.WaitOne(5000));
+                    Thread.Sleep(500);
+                }
+                Assert.Equal(1, failures);
+
                 NotificationCtrlSingleton.notificationControl.ServiceStop();
                 Assert.True(stopped.WaitOne(5000));
             }
