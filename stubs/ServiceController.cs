@@ -46,6 +46,11 @@ namespace System.ServiceProcess
             throw new InvalidOperationException("The service " + serviceName + " is started with mono-service");
         }
 
+        /// <summary>Nothing to release here: no handle to a service manager is held</summary>
+        public void Close()
+        {
+        }
+
         public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
         {
             DateTime end = DateTime.Now + timeout;

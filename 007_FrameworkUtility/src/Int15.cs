@@ -213,14 +213,19 @@ namespace Framework.Utility
 
 		public bool EnableOBREvent(bool bEnable)
 		{
+            // One handler an instance however often it is enabled, and none once disabled
             if (bUseWMI)
             {
-                obrwrapper.OBRPushedEventLocally += new OnOBRPushedEventHandler(obrwrapper_OBRPushedEventLocally);
+                obrwrapper.OBRPushedEventLocally -= new OnOBRPushedEventHandler(obrwrapper_OBRPushedEventLocally);
+                if (bEnable)
+                    obrwrapper.OBRPushedEventLocally += new OnOBRPushedEventHandler(obrwrapper_OBRPushedEventLocally);
                 return Int15Controller.EnableOBREvent(bEnable);
             }
             else
             {
-                instInt15.OnOBRPushedEvent += new OBRPushedEventHandler(OBRPushedEventAction);
+                instInt15.OnOBRPushedEvent -= new OBRPushedEventHandler(OBRPushedEventAction);
+                if (bEnable)
+                    instInt15.OnOBRPushedEvent += new OBRPushedEventHandler(OBRPushedEventAction);
                 return instInt15.EnableOBREvent(bEnable);
             }
 

@@ -9,7 +9,7 @@ namespace Framework.Utility
 	/// </summary>
 	public class ProcessCtrl
 	{
-        private static IProcessCtrl ProcessCtl = RemoteManager.RemoteObjectProcess;
+        private readonly IProcessCtrl ProcessCtl = RemoteManager.RemoteObjectProcess;
 
 		#region public method
 		public void ExecuteProcess(ProcessRunType RunType, Library.Struct.ProcessParam startInfo)

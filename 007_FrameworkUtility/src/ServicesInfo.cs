@@ -49,6 +49,7 @@ namespace Framework.Utility
                     }
                 }
                 catch (System.InvalidOperationException) { service.Present = false; }
+                ctrlr.Close();
             }
         }
     }

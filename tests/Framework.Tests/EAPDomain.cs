@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using System.Threading;
 using Framework.Library.Enum;
+using Framework.Library.Struct;
 using Framework.Utility;
+using Xunit;
 
 namespace Framework.Tests
 {
@@ -43,6 +46,22 @@ namespace Framework.Tests
             }
             return PasswordManager.CreateNewPassword("abc123", "abc123", "my hint", false) == PasswordManager.OpResult.OK
                 && PasswordManager.IsPasswordCorrect("abc123");
+        }
+
+        /// <summary>
+        /// Uses ProcessCtrl while no service runs, then once the connection stands (handed over as
+        /// ServiceConnection does); true when a program then runs through it
+        /// </summary>
+        public bool RunsAProgramOnceConnected(string marker)
+        {
+            Assert.Throws<NullReferenceException>(() => new ProcessCtrl().KillProcess("sleep"));
+            typeof(RemoteManager).GetField("rmtObjProcess", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Framework.Model.Controller.ProcessCtrl());
+
+            ProcessParam touch = new ProcessParam();
+            touch.FileName = "/usr/bin/touch";
+            touch.Arguments = "\"" + marker + "\"";
+            new ProcessCtrl().ExecuteProcess(ProcessRunType.Sync, touch);
+            return System.IO.File.Exists(marker);
         }
 
         /// <summary>Sets a notification; its message as it arrives back through the event, or null</summary>

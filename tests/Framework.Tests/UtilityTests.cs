@@ -151,6 +151,18 @@ namespace Framework.Tests
                 Thread.Sleep(100);
             }
             Assert.Empty(Process.GetProcessesByName("sleep"));
+
+            // An eAP that used ProcessCtrl before it had a connection reaches the service once it has one
+            AppDomain domain = AppDomain.CreateDomain("eAP", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                EAPDomain eap = (EAPDomain)domain.CreateInstanceAndUnwrap(typeof(EAPDomain).Assembly.FullName, typeof(EAPDomain).FullName);
+                Assert.True(eap.RunsAProgramOnceConnected(Path.Combine(TestRegistry.TempFolder(), "ran")));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
         }
 
         [Fact]
