@@ -121,17 +121,18 @@ namespace GACInstaller
             XmlElement configurationElement = doc.CreateElement("configuration");
             XmlElement runtimeElement = doc.CreateElement("runtime");
             
-            XmlElement assemblyBindingElement = doc.CreateElement("assemblyBinding");
+            // assemblyBinding and the elements in it belong to the binding namespace, where the runtime reads them
+            XmlElement assemblyBindingElement = doc.CreateElement("assemblyBinding", "urn:schemas-microsoft-com:asm.v1");
             assemblyBindingElement.SetAttribute("xmlns", "urn:schemas-microsoft-com:asm.v1");
-            XmlElement dependentAssemblyElement = doc.CreateElement("dependentAssembly");
-            XmlElement assemblyIdentityElement = doc.CreateElement("assemblyIdentity");
+            XmlElement dependentAssemblyElement = doc.CreateElement("dependentAssembly", assemblyBindingElement.NamespaceURI);
+            XmlElement assemblyIdentityElement = doc.CreateElement("assemblyIdentity", assemblyBindingElement.NamespaceURI);
             assemblyIdentityElement.SetAttribute("name", assemblyName);
             assemblyIdentityElement.SetAttribute("publicKeyToken", publicKeyToken);
             if (culture != null && culture != String.Empty)
             {
                 assemblyIdentityElement.SetAttribute("culture", culture);
             }
-            XmlElement bindingRedirectElement = doc.CreateElement("bindingRedirect");
+            XmlElement bindingRedirectElement = doc.CreateElement("bindingRedirect", assemblyBindingElement.NamespaceURI);
             String oldVersion = "";
             if (oldStartVersion != oldEndVersion)
             {

@@ -39,6 +39,13 @@ namespace Framework.Tests
             Assert.Equal("3036420f80dd6947", identity.GetAttribute("publicKeyToken"));
             Assert.Equal("3.0.3001.0-3.0.3008.0", redirect.GetAttribute("oldVersion"));
             Assert.Equal("3.0.3009.0", redirect.GetAttribute("newVersion"));
+
+            // The document as built: its redirect lies in the binding namespace, and a writer that
+            // checks namespaces, as the .NET Framework's Save does, takes it
+            XmlDocument built = (XmlDocument)typeof(GACInstaller.Policy).GetMethod("createPolicyXml", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { "Framework.Library", "3036420f80dd6947", null, "3.0.3001.0", "3.0.3008.0", "3.0.3009.0" });
+            Assert.NotNull(built.SelectSingleNode("//a:assemblyBinding/a:dependentAssembly/a:bindingRedirect", ns));
+            built.Save(XmlWriter.Create(new StringWriter()));
         }
 
         /// <summary>
