@@ -62,7 +62,10 @@ namespace WMIAlririoCheck
 							if ( procNameObj != null && procNameObj.ToString() != string.Empty )
 							{
 								if ( procNameObj.ToString().ToLower().IndexOf( filter ) > -1 )
+								{
+									eachCpu.Close();
 									break;
+								}
 							}
 						
 							eachCpu.Close();
@@ -265,7 +268,7 @@ namespace WMIAlririoCheck
 
 							if ( File.Exists( sMonitorPath ) )
 							{
-								if ( FindWindow( "", "Monitor" ) == IntPtr.Zero )
+								if ( FindWindow( null, "Monitor" ) == IntPtr.Zero )
 								{
 									try
 									{
@@ -282,6 +285,7 @@ namespace WMIAlririoCheck
 						}
 					}
 				}
+				etfKey.Close();
 			}
 		}
 
