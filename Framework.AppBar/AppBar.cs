@@ -321,7 +321,7 @@ namespace Framework.AppBar
         /// </summary>
         public bool iniVisualEffectState = true;
         #endregion
-        #region Defender
+        #region Designer
 
         private System.ComponentModel.IContainer components = null;
 

@@ -17,7 +17,7 @@ namespace Framework.Model.Controller
         #region Private Variable
         private ManagementBaseObject inParams = null;
         private ManagementBaseObject outParams = null;
-        private InvokeMethodOptions op2 = new InvokeMethodOptions();
+        private InvokeMethodOptions invokeOptions = new InvokeMethodOptions();
         #endregion Private Variable
 
         #region Event Declaration
@@ -75,28 +75,28 @@ namespace Framework.Model.Controller
             Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Alririo\\Empowering Technology 3.0\\Framework", true);
             try
             {
-                ManagementScope ms = null;
+                ManagementScope scope = null;
 
-                ConnectionOptions o = null;
-                o = new ConnectionOptions();
-                o.Impersonation = ImpersonationLevel.Impersonate;
-                o.EnablePrivileges = true;
-                ms = new ManagementScope(@"\root\WMI", o);
-                ms.Connect();
-                WqlObjectQuery w = new WqlObjectQuery("select * from SystemSetting");
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(ms, w);
+                ConnectionOptions options = null;
+                options = new ConnectionOptions();
+                options.Impersonation = ImpersonationLevel.Impersonate;
+                options.EnablePrivileges = true;
+                scope = new ManagementScope(@"\root\WMI", options);
+                scope.Connect();
+                WqlObjectQuery query = new WqlObjectQuery("select * from SystemSetting");
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
                 string insName = "";
 
-                foreach (ManagementObject o1 in searcher.Get())
+                foreach (ManagementObject setting in searcher.Get())
                 {
-                    if (o1 != null)
+                    if (setting != null)
                     {
-                        if (o1["InstanceName"] != null)
+                        if (setting["InstanceName"] != null)
                         {
-                            insName = o1["InstanceName"].ToString();
+                            insName = setting["InstanceName"].ToString();
                             if (insName.ToUpper().Equals("ACPI\\PNP0C14\\0_0"))
                             {
-                                tempInstance = o1;
+                                tempInstance = setting;
                                 rkFrameworkConfig.SetValue("ForceInt15", "0");
                                 rkFrameworkConfig.Close();
                                 searcher.Dispose();
@@ -154,7 +154,7 @@ namespace Framework.Model.Controller
                 {
                     inParams.SetPropertyValue("uSupervisor", 0u);
                 }
-                outParams = tempInstance.InvokeMethod("IsPasswordExist", inParams, op2);
+                outParams = tempInstance.InvokeMethod("IsPasswordExist", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uErrorCode"].ToString()) == 0)
                 {
                     if (Convert.ToInt32(outParams["uExist"].ToString()) == 1)
@@ -209,7 +209,7 @@ namespace Framework.Model.Controller
                     }
                 }
                 inParams.SetPropertyValue("szPassword", ucPwd);
-                outParams = tempInstance.InvokeMethod("SetPassword", inParams, op2);
+                outParams = tempInstance.InvokeMethod("SetPassword", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uErrorCode"].ToString()) == 0)
                 {
                     return true;
@@ -260,7 +260,7 @@ namespace Framework.Model.Controller
                     }
                 }
                 inParams.SetPropertyValue("szPassword", ucPwd);
-                outParams = tempInstance.InvokeMethod("CheckPassword", inParams, op2);
+                outParams = tempInstance.InvokeMethod("CheckPassword", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uCheckResult"].ToString()) == 0)
                 {
                     return true;
@@ -294,7 +294,7 @@ namespace Framework.Model.Controller
                     ucPwd[i] = 0;
                 }
                 inParams.SetPropertyValue("szPassword", ucPwd);
-                outParams = tempInstance.InvokeMethod("SetPassword", inParams, op2);
+                outParams = tempInstance.InvokeMethod("SetPassword", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uErrorCode"].ToString()) == 0)
                 {
                     return true;
@@ -317,7 +317,7 @@ namespace Framework.Model.Controller
             try
             {
                 inParams = tempInstance.GetMethodParameters("GetBootSequence");
-                outParams = tempInstance.InvokeMethod("GetBootSequence", inParams, op2);
+                outParams = tempInstance.InvokeMethod("GetBootSequence", inParams, invokeOptions);
                 byte[] uqBootSeq = new byte[16];
                 uqBootSeq = (byte[])outParams["uBootSequence"];
                 for (int i = 0; i < uqBootSeq.Length; i++)
@@ -369,7 +369,7 @@ namespace Framework.Model.Controller
                 if (aryBootSequence.Length < 16)
                     nBootSeq[aryBootSequence.Length] = 255;
                 inParams.SetPropertyValue("uBootSequence", nBootSeq);
-                outParams = tempInstance.InvokeMethod("SetBootSequence", inParams, op2);
+                outParams = tempInstance.InvokeMethod("SetBootSequence", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uErrorCode"].ToString()) == 0)
                 {
                     return true;
@@ -388,7 +388,7 @@ namespace Framework.Model.Controller
             try
             {
                 inParams = tempInstance.GetMethodParameters("GetAssetTag");
-                outParams = tempInstance.InvokeMethod("GetAssetTag", inParams, op2);
+                outParams = tempInstance.InvokeMethod("GetAssetTag", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uErrorCode"].ToString()) == 0)
                 {
                     if (outParams["szAssetTag"] != null)
@@ -412,7 +412,7 @@ namespace Framework.Model.Controller
             {
                 inParams = tempInstance.GetMethodParameters("SetAssetTag");
                 inParams.SetPropertyValue("szAssetTag", AssetTag);
-                outParams = tempInstance.InvokeMethod("SetAssetTag", inParams, op2);
+                outParams = tempInstance.InvokeMethod("SetAssetTag", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uErrorCode"].ToString())== 0)
                 {
                     return true;
@@ -431,7 +431,7 @@ namespace Framework.Model.Controller
             try
             {
                 inParams = tempInstance.GetMethodParameters("GetFastBoot");
-                outParams = tempInstance.InvokeMethod("GetFastBoot", inParams, op2);
+                outParams = tempInstance.InvokeMethod("GetFastBoot", inParams, invokeOptions);
                 if (Convert.ToInt32(outParams["uBootFlag"].ToString()) == 0)
                 {
                     return false;
@@ -458,7 +458,7 @@ namespace Framework.Model.Controller
                 {
                     inParams.SetPropertyValue("uFastBootFlag", 0u);
                 }
-                outParams = tempInstance.InvokeMethod("SetFastBoot", inParams, op2);
+                outParams = tempInstance.InvokeMethod("SetFastBoot", inParams, invokeOptions);
                 if (outParams["uErrorCode"].ToString().Equals("0"))
                 {
                     return true;
@@ -477,7 +477,7 @@ namespace Framework.Model.Controller
             try
             {
                 inParams = tempInstance.GetMethodParameters("GetD2DStatus");
-                outParams = tempInstance.InvokeMethod("GetD2DStatus", inParams, op2);
+                outParams = tempInstance.InvokeMethod("GetD2DStatus", inParams, invokeOptions);
                 if (outParams["uErrorCode"].ToString().Equals("0"))
                 {
                     if (outParams["uStatus"].ToString().Equals("0"))
@@ -514,7 +514,7 @@ namespace Framework.Model.Controller
                 {
                     inParams.SetPropertyValue("uEnable",0u);
                 }
-                outParams = tempInstance.InvokeMethod ("EnableOBREvent",inParams,op2);
+                outParams = tempInstance.InvokeMethod ("EnableOBREvent",inParams,invokeOptions);
                 if(outParams["uErrorCode"].ToString().Equals ("0"))
                 {
                     return true;

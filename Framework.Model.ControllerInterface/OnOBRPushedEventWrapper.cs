@@ -10,7 +10,7 @@ namespace Framework.Model.ControllerInterface
     {
         public event OnOBRPushedEventHandler OBRPushedEventLocally;
 
-        public void LocallyOBRPusheEvent()
+        public void LocallyOBRPushedEvent()
         {
             if (OBRPushedEventLocally != null)
             {

@@ -169,7 +169,7 @@ namespace Framework.Presenter
                                         if (smenu != null)
                                         {
                                             appBtn.Tag = smenu;
-                                            //When plugin is updating, check if the amped is hovered, decide whether to paint slidemenu
+                                            //When plugin is updating, check if the app button is hovered, decide whether to paint slidemenu
                                             POINT cursorPos;
                                             Win32Lib.GetCursorPos(out cursorPos);
                                             if (appBtn.Bounds.Contains(appBarView.PointToClient((Point)cursorPos)))

@@ -51,7 +51,7 @@ namespace Framework.Utility
             {
                 bUseWMI = true;
                 obrwrapper = new OnOBRPushedEventWrapper();
-                Int15Controller.OnOBRPushed += new OnOBRPushedEventHandler(obrwrapper.LocallyOBRPusheEvent);
+                Int15Controller.OnOBRPushed += new OnOBRPushedEventHandler(obrwrapper.LocallyOBRPushedEvent);
                 
                 Utility_Int15_Lib localInt15 = new Utility_Int15_Lib();
                 instInt15 = localInt15.GetInt15Funcs(Utility_Int15_Lib.CallFrom.WMI);

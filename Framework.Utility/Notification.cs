@@ -16,12 +16,12 @@ namespace Framework.Utility
         public Notification()
         {
             NotifyController = RemoteManager.NotifyController;
-            NotifyArrivedEventWrapper obj = new NotifyArrivedEventWrapper();
-            ServiceStopEventWrapper obj2 = new ServiceStopEventWrapper();
-            obj2.ServiceStopEventLocally += new OnServiceStopEventHandler(svcwrapper_ServiceStopEventLocally);
-            obj.NotifyArrivedEventLocally += new NotifyArrivedEventHandler(wrapper_NotificationArrivedEventLocally);
-            NotifyController.OnNotifyArrivedEvent += new NotifyArrivedEventHandler(obj.LocallyNotificationArrivedEvent);
-            NotifyController.OnServiceStop += new OnServiceStopEventHandler(obj2.LocallyServiceStoppedEvent);
+            NotifyArrivedEventWrapper wrapper = new NotifyArrivedEventWrapper();
+            ServiceStopEventWrapper svcwrapper = new ServiceStopEventWrapper();
+            svcwrapper.ServiceStopEventLocally += new OnServiceStopEventHandler(svcwrapper_ServiceStopEventLocally);
+            wrapper.NotifyArrivedEventLocally += new NotifyArrivedEventHandler(wrapper_NotificationArrivedEventLocally);
+            NotifyController.OnNotifyArrivedEvent += new NotifyArrivedEventHandler(wrapper.LocallyNotificationArrivedEvent);
+            NotifyController.OnServiceStop += new OnServiceStopEventHandler(svcwrapper.LocallyServiceStoppedEvent);
         }
 
         private void svcwrapper_ServiceStopEventLocally()

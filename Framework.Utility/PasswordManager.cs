@@ -157,7 +157,7 @@ namespace Framework.Utility
         /// Check if the specified password consists of valid characters.
         /// valid characters= 0-9 && a-z && A-Z && . ; , = / - \ [ ]
         /// </summary>
-        private static bool IsInvalidPasswordString(string password)
+        private static bool IsValidPasswordString(string password)
         {
             System.Collections.IEnumerator it = password.GetEnumerator();
             System.Text.RegularExpressions.Regex regexp = new System.Text.RegularExpressions.Regex("[0-9A-Z.;,=/\\-\\\\\\[\\]]", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -207,7 +207,7 @@ namespace Framework.Utility
                 return OpResult.INVALID_LENGTH;
             }
 
-            if (!IsInvalidPasswordString(newPassword))
+            if (!IsValidPasswordString(newPassword))
             {
                 return OpResult.INVALID_CHARACTER;
             }
@@ -242,7 +242,7 @@ namespace Framework.Utility
                 return OpResult.INVALID_LENGTH;
             }
 
-            if (!IsInvalidPasswordString(newPassword))
+            if (!IsValidPasswordString(newPassword))
             {
                 return OpResult.INVALID_CHARACTER;
             }

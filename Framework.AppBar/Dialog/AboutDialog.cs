@@ -32,10 +32,10 @@ namespace Framework.AppBar.Dialog
             AddItem("Alririo Empowering Technology Framework", Application.ProductVersion);
 
             //Resolution ratio 125% width and height should resizes
-            int widthRatio = (int)this.CurrentAutoScaleDimensions.ToPointF().X;
+            int dpi = (int)this.CurrentAutoScaleDimensions.ToPointF().X;
             // Because AutoScaleMode is Dpi, CurrentAutoScaleDimensions holds the current DPI, so
             // 120 means 125% of 96. Any other value keeps the widths from the resources.
-            if (widthRatio == 120)
+            if (dpi == 120)
             {
                 listView.Columns[0].Width = 323;
                 listView.Columns[1].Width = 180;
@@ -63,10 +63,10 @@ namespace Framework.AppBar.Dialog
 
             if (arrayData.Length > 2)
             {
-                // num is zero or negative when the part already has four or more characters, and
-                // then the loop adds nothing.
-                int num = 4 - arrayData[2].ToCharArray().Length;
-                for (int i = 0; i < num; i++)
+                // missingDigits is zero or negative when the part already has four or more
+                // characters, and then the loop adds nothing.
+                int missingDigits = 4 - arrayData[2].ToCharArray().Length;
+                for (int i = 0; i < missingDigits; i++)
                     arrayData[2] = "0" + arrayData[2];
                 version = arrayData[0] + '.' + arrayData[1] + '.' + arrayData[2];
             }
@@ -74,7 +74,7 @@ namespace Framework.AppBar.Dialog
             listView.Items.Add(item);
         }
 
-        #region Σ Event method Σ
+        #region Event method
 
         /// <summary>
         /// Static, so it is shared by every instance and readable without one: true from Load until

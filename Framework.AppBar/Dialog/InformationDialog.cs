@@ -1,6 +1,6 @@
 /*
  * Shows a message box with a title, a message, one of four icons and one of four button sets, and
- * leaves the user's choice in DialogResult. The constructor fills in the text, then SetImge picks
+ * leaves the user's choice in DialogResult. The constructor fills in the text, then SetImage picks
  * the icon and SetButton labels the buttons and subscribes click handlers only for the visible
  * ones. Each handler decides the result by comparing the clicked button's current text with the
  * localized strings that SetButton assigned, then disposes the form. The extended button means
@@ -23,7 +23,7 @@ namespace Framework.AppBar.Dialog
             InitializeComponent();
             this.Text = title;
             infoLabel.Text = msg;
-            SetImge(icon);
+            SetImage(icon);
             SetButton(buttons);
         }
 
@@ -31,7 +31,7 @@ namespace Framework.AppBar.Dialog
         /// 顯示圖示
         /// </summary>
         /// <param name="icon"></param>
-        private void SetImge(ImageEnum icon)
+        private void SetImage(ImageEnum icon)
         {
             // An icon value not listed here leaves the picture box empty.
             switch (icon)
@@ -231,7 +231,7 @@ namespace Framework.AppBar.Dialog
         }
 
         /// <summary>
-        /// Holds the icon chosen by SetImge, while infoLabel shows the message passed to the
+        /// Holds the icon chosen by SetImage, while infoLabel shows the message passed to the
         /// constructor.
         /// </summary>
         private PictureBox pictureBox;

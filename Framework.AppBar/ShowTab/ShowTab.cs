@@ -63,13 +63,13 @@ namespace Framework.AppBar.ShowTab
 			currentY = (isDockedOnTop)? 0: SystemInformation.PrimaryMonitorSize.Height - formSize.Height;
 			this.Location =new Point(showTabXPos, currentY);
 
-			this.MouseDown += new MouseEventHandler(Form1_MouseDown);
-			this.MouseMove += new MouseEventHandler(Form1_MouseMove);
-			this.MouseUp += new MouseEventHandler(Form1_MouseUp);
-			this.MouseLeave += new System.EventHandler(Form1_MouseLeave);
-			this.MouseEnter += new System.EventHandler(Form1_MouseEnter);
-			this.LocationChanged += new System.EventHandler(this.Form1_LocationChanged);
-			this.MouseClick+= new MouseEventHandler(Form1_MouseClick);
+			this.MouseDown += new MouseEventHandler(ShowTab_MouseDown);
+			this.MouseMove += new MouseEventHandler(ShowTab_MouseMove);
+			this.MouseUp += new MouseEventHandler(ShowTab_MouseUp);
+			this.MouseLeave += new System.EventHandler(ShowTab_MouseLeave);
+			this.MouseEnter += new System.EventHandler(ShowTab_MouseEnter);
+			this.LocationChanged += new System.EventHandler(this.ShowTab_LocationChanged);
+			this.MouseClick+= new MouseEventHandler(ShowTab_MouseClick);
 
 			currentX = this.Location.X;
 			UpdateImage();
@@ -189,7 +189,7 @@ namespace Framework.AppBar.ShowTab
 			}
 		}
 
-		void Form1_MouseClick(object sender, MouseEventArgs e)
+		void ShowTab_MouseClick(object sender, MouseEventArgs e)
 		{
 			if(!this.isMoveTab)
 			{
@@ -207,7 +207,7 @@ namespace Framework.AppBar.ShowTab
 			}
 		}
 
-		private void Form1_LocationChanged(object sender, EventArgs e)
+		private void ShowTab_LocationChanged(object sender, EventArgs e)
 		{
 			if(showTabXPos != this.Location.X)
 			{
@@ -219,7 +219,7 @@ namespace Framework.AppBar.ShowTab
 			}
 		}
 
-		private void Form1_MouseEnter(object sender, System.EventArgs e)
+		private void ShowTab_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.isMouseHovered=true;
 			this.BackgroundImage = this.hoveredImage;
@@ -231,7 +231,7 @@ namespace Framework.AppBar.ShowTab
 			appBar.HideBar(false);
 			this.isMouseClicked=false;
 		}
-		private void Form1_MouseLeave(object sender, System.EventArgs e)
+		private void ShowTab_MouseLeave(object sender, System.EventArgs e)
 		{
 			this.isMouseHovered=false;
 			this.BackgroundImage = this.normalImage;
@@ -240,7 +240,7 @@ namespace Framework.AppBar.ShowTab
 	          appBar.HideBar(true);
 		}
 
-		private void Form1_MouseUp(object sender, MouseEventArgs e)
+		private void ShowTab_MouseUp(object sender, MouseEventArgs e)
 		{
 			if(!isMouseHovered)
 			{
@@ -252,7 +252,7 @@ namespace Framework.AppBar.ShowTab
 			}
 		}
 
-		private void Form1_MouseDown(object sender, MouseEventArgs e)
+		private void ShowTab_MouseDown(object sender, MouseEventArgs e)
 		{
 			this.downLocation = this.Location;
 			this.downMousePosition = Control.MousePosition;
@@ -268,7 +268,7 @@ namespace Framework.AppBar.ShowTab
 			base.OnPaint(pe);
 		}
 
-		private void Form1_MouseMove(object sender, MouseEventArgs e)
+		private void ShowTab_MouseMove(object sender, MouseEventArgs e)
 		{
 			lock(this)
 			{
