@@ -884,8 +884,7 @@ namespace Framework.AppBar
         /// <param name="form">Form</param>
         public void ExtendFrame(Form form)
         {
-            LibDWMWrapper.NativeMethods.Margins margins;
-            margins = new LibDWMWrapper.NativeMethods.Margins();
+            LibDWMWrapper.NativeMethods.Margins margins = new LibDWMWrapper.NativeMethods.Margins();
             margins.Left = 0;
             margins.Right = -1;
             margins.Top = 0;
@@ -1098,7 +1097,7 @@ namespace Framework.AppBar
 
             showTab.showTabXPos = tabXPos;
 
-            accessBarRectTab = new RECT((int)(tabXPos), 0, (int)(tabXPos + showTab.Width), System.Windows.Forms.SystemInformation.PrimaryMonitorSize.Height);
+            accessBarRectTab = new RECT(tabXPos, 0, tabXPos + showTab.Width, System.Windows.Forms.SystemInformation.PrimaryMonitorSize.Height);
             SHAppBarMessage(Library.Enum.ABMsg.ABM_QUERYPOS, ref accessBarRectTab);
 
             switch (DockEgde)
@@ -1172,7 +1171,7 @@ namespace Framework.AppBar
 
                 showTab.showTabXPos = tabXPos;
 
-                accessBarRectTab = new RECT((int)(tabXPos), 0, (int)(tabXPos + showTab.Width), System.Windows.Forms.SystemInformation.PrimaryMonitorSize.Height);
+                accessBarRectTab = new RECT(tabXPos, 0, tabXPos + showTab.Width, System.Windows.Forms.SystemInformation.PrimaryMonitorSize.Height);
                 SHAppBarMessage(Library.Enum.ABMsg.ABM_QUERYPOS, ref accessBarRectTab);
             }
             
@@ -1274,8 +1273,7 @@ namespace Framework.AppBar
         /// <returns>TaskBarDockedEdge</returns>
         public TaskBarDockedEdge GetNonAutoHideTaskBarEdge()
         {
-            IntPtr taskbar = IntPtr.Zero;
-            taskbar = Win32Lib.FindWindow("Shell_TrayWnd", "");
+            IntPtr taskbar = Win32Lib.FindWindow("Shell_TrayWnd", "");
             TaskBarDockedEdge edge;
             RECT rc;
 
@@ -1617,9 +1615,7 @@ namespace Framework.AppBar
             appBarMessageData.uCallbackMessage = callbackMsgID;
             appBarMessageData.uEdge = (uint)DockEgde;
 
-            uint ret = Framework.Library.Win32Lib.SHAppBarMessage((uint)message, ref appBarMessageData);
-
-            return ret;
+            return Framework.Library.Win32Lib.SHAppBarMessage((uint)message, ref appBarMessageData);
         }
         /// <summary>
         /// Send message with RECT value to appbar
@@ -1815,7 +1811,7 @@ namespace Framework.AppBar
                     break;
 
                 default:
-                    if (m.Msg == (int)callbackMsgID)
+                    if (m.Msg == callbackMsgID)
                     {
                         AppBarCallBack(ref m);
                     }

@@ -77,8 +77,7 @@ namespace Framework.Model.Controller
             {
                 ManagementScope scope = null;
 
-                ConnectionOptions options = null;
-                options = new ConnectionOptions();
+                ConnectionOptions options = new ConnectionOptions();
                 options.Impersonation = ImpersonationLevel.Impersonate;
                 options.EnablePrivileges = true;
                 scope = new ManagementScope(@"\root\WMI", options);
@@ -318,8 +317,7 @@ namespace Framework.Model.Controller
             {
                 inParams = tempInstance.GetMethodParameters("GetBootSequence");
                 outParams = tempInstance.InvokeMethod("GetBootSequence", inParams, invokeOptions);
-                byte[] uqBootSeq = new byte[16];
-                uqBootSeq = (byte[])outParams["uBootSequence"];
+                byte[] uqBootSeq = (byte[])outParams["uBootSequence"];
                 for (int i = 0; i < uqBootSeq.Length; i++)
                 {
                     if (uqBootSeq[i] == 255)
@@ -334,7 +332,6 @@ namespace Framework.Model.Controller
                 ucBootSeq = new int[sLen];
                 if (Convert.ToInt32(outParams["uErrorCode"].ToString()) == 0)
                 {
-                    ucBootqSq = new byte[16];
                     ucBootqSq = (byte[])outParams["uBootSequence"];
                     for (int i = 0; i < ucBootqSq.Length; i++)
                     {

@@ -163,8 +163,7 @@ namespace Framework.Model.Controller
                         ProcessParam param = new ProcessParam();
                         param.FileName = "Framework.NotificationCenter.exe";
                         param.WorkingDirectory = NotificationRoot;
-                        ProcessCtrl temp = new ProcessCtrl();
-                        temp.ExecuteProcess(ProcessRunType.Async, param);
+                        new ProcessCtrl().ExecuteProcess(ProcessRunType.Async, param);
                         hasMutex = true;
                     }
                     System.Threading.Thread.Sleep(milliseconds);

@@ -174,8 +174,7 @@ namespace Framework.Presenter
                                             Win32Lib.GetCursorPos(out cursorPos);
                                             if (appBtn.Bounds.Contains(appBarView.PointToClient((Point)cursorPos)))
                                             {
-                                                EventArgs e = new EventArgs();
-                                                appBarView.OnPaintHoveredAppBtn(appBtn, e);
+                                                appBarView.OnPaintHoveredAppBtn(appBtn, new EventArgs());
                                             }
                                         }
                                         break;
@@ -275,9 +274,7 @@ namespace Framework.Presenter
         {
             if (File.Exists(filepath))
             {
-                System.Diagnostics.FileVersionInfo ver =
-                    FileVersionInfo.GetVersionInfo(filepath);
-                return ver.FileVersion;
+                return FileVersionInfo.GetVersionInfo(filepath).FileVersion;
             }
             return "";
         }
@@ -331,9 +328,9 @@ namespace Framework.Presenter
             }
             else
             {
-                //Once Loading completed, the SW_SHOW will make invisible circle hidden
-                const int SW_SHOW = 9;
-                Win32Lib.ShowWindow(helpProcHwnd, SW_SHOW);
+                //Once Loading completed, the SW_RESTORE will make invisible circle hidden
+                const int SW_RESTORE = 9;
+                Win32Lib.ShowWindow(helpProcHwnd, SW_RESTORE);
                 Win32Lib.SetForegroundWindow(helpProcHwnd);
             }
         }

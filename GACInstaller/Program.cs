@@ -87,10 +87,6 @@ namespace GACInstaller
 
         static void Main(string[] args)
         {
-            
-            Publish p = new Publish();
-
-
             if (args.Length > 0)
             {
                 switch (args[0])

@@ -99,8 +99,7 @@ namespace WMIAlririoCheck
 
 				if ( etfKey != null )
 				{
-					object oFlag = null;
-					oFlag = etfKey.GetValue( "MachineType", null );
+					object oFlag = etfKey.GetValue( "MachineType", null );
 					if ( oFlag != null && oFlag.ToString() == "1" )
 						nbSelected = false;
 
@@ -253,8 +252,7 @@ namespace WMIAlririoCheck
 			
 			if ( etfKey != null )
 			{
-				object oFlag = null;
-				oFlag = etfKey.GetValue( "MachineType", null );
+				object oFlag = etfKey.GetValue( "MachineType", null );
 
 				if ( oFlag != null )
 				{

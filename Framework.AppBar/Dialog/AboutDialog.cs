@@ -49,8 +49,7 @@ namespace Framework.AppBar.Dialog
         public void AddItem(string software, Version version)
         {
             Framework.UIComponent.ListViewItem item = new Framework.UIComponent.ListViewItem(software);
-            string data = "";
-            data = string.Format("{0:0}.{1:0}.{2:0000}", version.Major, version.Minor, version.Revision);
+            string data = string.Format("{0:0}.{1:0}.{2:0000}", version.Major, version.Minor, version.Revision);
             item.SubItems.Add(data);
             listView.Items.Add(item);
         }
@@ -90,7 +89,7 @@ namespace Framework.AppBar.Dialog
         void AboutDialog_OnRightButtonClick(object sender, EventArgs e)
         {
             isAboutDialogRunning = false;
-            this.Dispose(); ;
+            this.Dispose();
         }
 
         private void AboutDialog_Load(object sender, EventArgs e)

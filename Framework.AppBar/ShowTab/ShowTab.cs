@@ -84,17 +84,17 @@ namespace Framework.AppBar.ShowTab
 				{
 					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_N;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_H;
-						this.pressedImage = (Image)ShowTabRes.E_Button_P;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_N;
+						this.normalImage = ShowTabRes.E_Button_N;
+						this.hoveredImage = ShowTabRes.E_Button_H;
+						this.pressedImage = ShowTabRes.E_Button_P;
+						this.BackgroundImage = ShowTabRes.E_Button_N;
 					}
 					else
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_N1;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_H1;
-						this.pressedImage = (Image)ShowTabRes.E_Button_P1;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_N1;
+						this.normalImage = ShowTabRes.E_Button_N1;
+						this.hoveredImage = ShowTabRes.E_Button_H1;
+						this.pressedImage = ShowTabRes.E_Button_P1;
+						this.BackgroundImage = ShowTabRes.E_Button_N1;
 					}
 					this.TransparencyKey = Color.Empty;
 				}
@@ -102,17 +102,17 @@ namespace Framework.AppBar.ShowTab
 				{
 					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_NoTransparency_N;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_NoTransparency_H;
-						this.pressedImage = (Image)ShowTabRes.E_Button_NoTransparency_P;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_NoTransparency_N;
+						this.normalImage = ShowTabRes.E_Button_NoTransparency_N;
+						this.hoveredImage = ShowTabRes.E_Button_NoTransparency_H;
+						this.pressedImage = ShowTabRes.E_Button_NoTransparency_P;
+						this.BackgroundImage = ShowTabRes.E_Button_NoTransparency_N;
 					}
 					else
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_NoTransparency_N1;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_NoTransparency_H1;
-						this.pressedImage = (Image)ShowTabRes.E_Button_NoTransparency_P1;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_NoTransparency_N1;
+						this.normalImage = ShowTabRes.E_Button_NoTransparency_N1;
+						this.hoveredImage = ShowTabRes.E_Button_NoTransparency_H1;
+						this.pressedImage = ShowTabRes.E_Button_NoTransparency_P1;
+						this.BackgroundImage = ShowTabRes.E_Button_NoTransparency_N1;
 					}
 					this.TransparencyKey = Color.FromArgb(0xFF, 0x00, 0xFF);
 				}
@@ -123,17 +123,17 @@ namespace Framework.AppBar.ShowTab
 				{
 					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_N_120;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_H_120;
-						this.pressedImage = (Image)ShowTabRes.E_Button_P_120;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_N_120;
+						this.normalImage = ShowTabRes.E_Button_N_120;
+						this.hoveredImage = ShowTabRes.E_Button_H_120;
+						this.pressedImage = ShowTabRes.E_Button_P_120;
+						this.BackgroundImage = ShowTabRes.E_Button_N_120;
 					}
 					else
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_N_1201;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_H_1201;
-						this.pressedImage = (Image)ShowTabRes.E_Button_P_1201;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_N_1201;
+						this.normalImage = ShowTabRes.E_Button_N_1201;
+						this.hoveredImage = ShowTabRes.E_Button_H_1201;
+						this.pressedImage = ShowTabRes.E_Button_P_1201;
+						this.BackgroundImage = ShowTabRes.E_Button_N_1201;
 					}
 					this.TransparencyKey = Color.Empty;
 				}
@@ -141,17 +141,17 @@ namespace Framework.AppBar.ShowTab
 				{
 					if(Common.SkinStyle == Common.SkinEnum.Commercial)
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_NoTransparency_N_120;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_NoTransparency_H_120;
-						this.pressedImage = (Image)ShowTabRes.E_Button_NoTransparency_P_120;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_NoTransparency_N_120;
+						this.normalImage = ShowTabRes.E_Button_NoTransparency_N_120;
+						this.hoveredImage = ShowTabRes.E_Button_NoTransparency_H_120;
+						this.pressedImage = ShowTabRes.E_Button_NoTransparency_P_120;
+						this.BackgroundImage = ShowTabRes.E_Button_NoTransparency_N_120;
 					}
 					else
 					{
-						this.normalImage = (Image)ShowTabRes.E_Button_NoTransparency_N_1201;
-						this.hoveredImage = (Image)ShowTabRes.E_Button_NoTransparency_H_1201;
-						this.pressedImage = (Image)ShowTabRes.E_Button_NoTransparency_P_1201;
-						this.BackgroundImage = (Image)ShowTabRes.E_Button_NoTransparency_N_1201;
+						this.normalImage = ShowTabRes.E_Button_NoTransparency_N_1201;
+						this.hoveredImage = ShowTabRes.E_Button_NoTransparency_H_1201;
+						this.pressedImage = ShowTabRes.E_Button_NoTransparency_P_1201;
+						this.BackgroundImage = ShowTabRes.E_Button_NoTransparency_N_1201;
 					}
 					this.TransparencyKey = Color.FromArgb(0xFF, 0x00, 0xFF);
 				}
